@@ -1,0 +1,13 @@
+CREATE TABLE [Table] (
+    [Id] INT IDENTITY (1, 1) NOT NULL PRIMARY KEY,
+    [Ime] NVARCHAR (50) NOT NULL,
+    [Prezime] NVARCHAR (50) NOT NULL,
+    [Login] NVARCHAR (50) NOT NULL,
+    [Lozinka] NVARCHAR (50) NOT NULL
+);
+
+CREATE TABLE [Logins] (
+    [UserID] INT NOT NULL,
+    [Vrijeme] NVARCHAR (50) NOT NULL,
+    [Browser] NVARCHAR (100) NOT NULL
+);
