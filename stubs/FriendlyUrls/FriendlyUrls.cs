@@ -29,10 +29,10 @@ namespace Microsoft.AspNet.FriendlyUrls
         public override RouteData GetRouteData(HttpContextBase httpContext)
         {
             string path = httpContext.Request.AppRelativeCurrentExecutionFilePath;
-            foreach (string page in new[] { path + (WebFormsFriendlyUrlResolver.IsMobileView(httpContext) ? ".Mobile.aspx" : ".aspx"), path + ".aspx" })
-                if (HostingEnvironment.VirtualPathProvider.FileExists(page))
-                    return new RouteData(this, new PageRouteHandler(page));
-            return null;
+            string page = path + ".aspx";
+            if (WebFormsFriendlyUrlResolver.IsMobileView(httpContext) && HostingEnvironment.VirtualPathProvider.FileExists(path + ".Mobile.aspx"))
+                page = path + ".Mobile.aspx";
+            return HostingEnvironment.VirtualPathProvider.FileExists(page) ? new RouteData(this, new PageRouteHandler(page)) : null;
         }
 
         public override VirtualPathData GetVirtualPath(RequestContext requestContext, RouteValueDictionary values)
