@@ -58,8 +58,9 @@ public class SiteTests
     {
         await AddUser("Ana", "Horvat", login, "tajna");
         await AddUser("Iva", "Kovač", login + "b", "lozinka");
-        Assert.Contains(Rows(), row => row[1..].SequenceEqual(new[] { "Ana", "Horvat", login, "tajna" }));
-        Assert.Contains(Rows(), row => row[1..].SequenceEqual(new[] { "Iva", "Kovač", login + "b", "lozinka" }));
+        Assert.Contains(Rows(), row => row[1..4].SequenceEqual(new[] { "Ana", "Horvat", login }));
+        Assert.Contains(Rows(), row => row[1..4].SequenceEqual(new[] { "Iva", "Kovač", login + "b" }));
+        Assert.DoesNotContain(Rows(), row => row.Contains("tajna") || row.Contains("lozinka"));
         Assert.DoesNotContain("TextBoxIme", html);
 
         int count = Rows().Count;
@@ -72,12 +73,13 @@ public class SiteTests
     public async Task IspraviFillsTheFormAndSpremiPromjeneChangesThatRow()
     {
         await AddUser("Ana", "Horvat", login, "tajna");
+        string lozinka = Rows().Single(row => row.Contains(login))[4];
         await RowCommand("Ispravi", login);
         Assert.Matches($"(?s)value=\"Ana\" name=\"TextBoxIme\".*value=\"Horvat\" name=\"TextBoxPrezime\".*value=\"{login}\" name=\"TextBoxLogin\"", html);
         Assert.Contains("<input type=\"text\" name=\"TextBoxLozinka\"", html);
 
         await Click("Spremi promjene", ("TextBoxIme", "Ivana"), ("TextBoxLozinka", "nova"));
-        Assert.Contains(Rows(), row => row[1..].SequenceEqual(new[] { "Ivana", "Horvat", login, "nova" }));
+        Assert.Contains(Rows(), row => row[1..4].SequenceEqual(new[] { "Ivana", "Horvat", login }) && row[4] != lozinka && row[4] != "nova");
         Assert.DoesNotContain("TextBoxIme", html);
     }
 

@@ -41,7 +41,7 @@ namespace WebMarketing
             string loz = found ? search.GetString(1) : null;
             search.Close();
 
-            if (found && TextBoxPassword.Text == loz)
+            if (found && PasswordHash.Verify(TextBoxPassword.Text, loz))
             {
                 string query = "INSERT INTO Logins ( UserID, Vrijeme , Browser) VALUES (@userid , @vrijeme , @browser)"; // users Login info (login and un datum and browser) go in this table
 

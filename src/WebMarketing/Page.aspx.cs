@@ -112,7 +112,7 @@ namespace WebMarketing
                     command.Parameters.AddWithValue("@ime", TextBoxIme.Text);
                     command.Parameters.AddWithValue("@prezime", TextBoxPrezime.Text);
                     command.Parameters.AddWithValue("@login", TextBoxLogin.Text);
-                    command.Parameters.AddWithValue("@lozinka", TextBoxLozinka.Text);
+                    command.Parameters.AddWithValue("@lozinka", PasswordHash.Hash(TextBoxLozinka.Text));
                     command.ExecuteNonQuery();
                     connection.Close();
 
@@ -158,7 +158,7 @@ namespace WebMarketing
             updateCommand.Parameters.AddWithValue("@ime", TextBoxIme.Text);
             updateCommand.Parameters.AddWithValue("@prezime", TextBoxPrezime.Text);
             updateCommand.Parameters.AddWithValue("@login", TextBoxLogin.Text);
-            updateCommand.Parameters.AddWithValue("@lozinka", TextBoxLozinka.Text);
+            updateCommand.Parameters.AddWithValue("@lozinka", PasswordHash.Hash(TextBoxLozinka.Text));
             updateCommand.Parameters.AddWithValue("@id", id);
 
             GridView1.SelectedIndex = -1;
