@@ -58,10 +58,10 @@ namespace WebMarketing
                 }
  
                 string query = "SELECT Ime , Prezime , Login FROM [Table] WHERE Id= @id";
-                SqlCommand updateCommand = new SqlCommand(query, connection);
-                updateCommand.Parameters.AddWithValue("id", id);
+                SqlCommand selectCommand = new SqlCommand(query, connection);
+                selectCommand.Parameters.AddWithValue("id", id);
 
-                SqlDataReader read = updateCommand.ExecuteReader();
+                SqlDataReader read = selectCommand.ExecuteReader();
                 read.Read();
 
                 TextBoxIme.Text = read.GetString(0);
